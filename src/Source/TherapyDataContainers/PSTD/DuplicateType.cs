@@ -1,0 +1,8 @@
+namespace Zentevik.Obtedex.TherapyDataContainers.PSTD
+{
+    public enum DuplicateType
+    {
+        NONE,
+        DUPLICATE
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zentevik.Obtedex.TherapyDataContainers.PSTD.V3
+{
+    public class HistogramCounterAtPressureDataV3 : HistogramCounterAtPressureData
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zentevik.Obtedex.TherapyDataContainers.PSTD.V4
+{
+    public class SessionInfoV4 : SessionInfo
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Zentevik.Obtedex.TherapyDataContainers.PTD.Periodic
+{
+    public enum WaveletType
+    {
+        PERIODIC,
+        COMPRESSED
+    }
+}
