@@ -119,6 +119,10 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Tests
 
             sourceCounter.CpapCounterAtPressure = 2f;
             Assert.ThrowsExactly<AssertFailedException>(() => ObjectCompare.AreDictionariesOfSortedListOfListOfHistogramCounterAtPressureDataEqual(source, target));
+
+            source.Remove(HistogramCounterAtMeasuredValue.TIME);
+            source[HistogramCounterAtMeasuredValue.HYPOPNEA] = new SortedList<int, List<HistogramCounterAtPressureData>>();
+            ObjectCompare.AreDictionariesOfSortedListOfListOfHistogramCounterAtPressureDataEqual(source, target);
         }
 
         [TestMethod]

@@ -1782,7 +1782,7 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Tests.Common
                     (((V5.HistogramCounterAtPressureDataV5)sourceHistogramDictionary[dictionaryKey][sourceHistogramDictionary[dictionaryKey].Keys[0]][0]).CpapCounterAtPressure != 0f) ||
                     (((V5.HistogramCounterAtPressureDataV5)sourceHistogramDictionary[dictionaryKey][sourceHistogramDictionary[dictionaryKey].Keys[0]][0]).EpapCounterAtPressure != 0f))
                 {
-                    if ((sourceHistogramDictionary[dictionaryKey].Count != 0) || (targetHistogramDictionary.Count != 0))
+                    if ((sourceHistogramDictionary[dictionaryKey].Count != 0) || (targetHistogramDictionary.ContainsKey(dictionaryKey) && (targetHistogramDictionary[dictionaryKey].Count != 0)))
                     {
                         AreSortedListsOfListOfHistogramCounterAtPressureDataEqual(sourceHistogramDictionary[dictionaryKey], targetHistogramDictionary[dictionaryKey]);
                     }
