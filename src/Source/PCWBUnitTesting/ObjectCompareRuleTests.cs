@@ -179,13 +179,16 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Tests
         }
 
         [TestMethod]
-        public void GetStatisticsEnumerator_YieldsOnlyTheAskedType()
+        public void StatisticLookUps_YieldOnlyTheAskedTypeAndMarkAMissingValue()
         {
             IEnumerator statistics = Summary(new SessionSummary()).GetStatisticsEnumerator(StatisticType.TIME_AT_STAT);
 
             Assert.IsTrue(statistics.MoveNext());
             Assert.IsInstanceOfType<TimeAtStatistic>(statistics.Current);
             Assert.IsFalse(statistics.MoveNext());
+
+            Assert.AreEqual(-1f, new SessionSummary().GetStatistic(CounterType.HYPOPNEA));
+            Assert.AreEqual(-1f, new SessionSummary().GetStatistic(TimeAtType.TIME_IN_LARGE_LEAK));
         }
 
         private static void AssertFailsWith(string message, Action compare)

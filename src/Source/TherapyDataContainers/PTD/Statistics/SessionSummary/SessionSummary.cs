@@ -36,14 +36,20 @@ namespace Zentevik.Obtedex.TherapyDataContainers.PTD.Statistics.SessionSummary
             return statistics.OfType<MinMaxAvgPctStatistic>().FirstOrDefault(statistic => statistic.MMAPType == mmapType);
         }
 
+        /// <summary>
+        /// The statistic's value, or -1f, the value that marks a statistic not set, when the summary lacks it.
+        /// </summary>
         public float GetStatistic(CounterType counterType)
         {
-            return FindStatistic(counterType).StatValue;
+            return FindStatistic(counterType)?.StatValue ?? -1f;
         }
 
+        /// <summary>
+        /// The statistic's value, or -1f, the value that marks a statistic not set, when the summary lacks it.
+        /// </summary>
         public float GetStatistic(TimeAtType timeAtType)
         {
-            return FindStatistic(timeAtType).StatValue;
+            return FindStatistic(timeAtType)?.StatValue ?? -1f;
         }
     }
 }
