@@ -17,7 +17,7 @@ using static Zentevik.Obtedex.TherapyDataContainers.Tests.TherapyDataBuilder;
 namespace Zentevik.Obtedex.TherapyDataContainers.Tests
 {
     /// <summary>
-    /// The rules that the ObjectCompare jobs rest on.
+    /// The rules that the ObjectCompare comparisons rest on.
     /// </summary>
     [TestClass]
     public class ObjectCompareRuleTests

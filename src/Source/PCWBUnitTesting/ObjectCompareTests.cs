@@ -15,10 +15,10 @@ using static Zentevik.Obtedex.TherapyDataContainers.Tests.TherapyDataBuilder;
 namespace Zentevik.Obtedex.TherapyDataContainers.Tests
 {
     /// <summary>
-    /// One test per ObjectCompare job: equal data passes, one changed value in the target fails.
+    /// One test per ObjectCompare comparison: equal data passes, one changed value in the target fails.
     /// </summary>
     [TestClass]
-    public class ObjectCompareJobTests
+    public class ObjectCompareTests
     {
         [TestMethod]
         public void ArePTDsEqual_FailsOnAChangedEventValue()
